@@ -561,7 +561,7 @@ namespace dsbuff
                 // Every byte equal to 0x0D shifts reading two bytes ahead. "A\r\nB" as 41 00 0D 00
                 // 0A 00 42 00 becomes 41 00 0A 00 42 00. A 0x0D high byte of another character
                 // triggers it too.
-                if (RawTitle[y] == 0x0D)
+                if (RawTitle[y + offsetting] == 0x0D)
                 {
                     offsetting += 2;
                 }
