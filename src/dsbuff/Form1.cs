@@ -92,8 +92,7 @@ namespace dsbuff
             Editor.NdsFile = NDS.NdsFile;
             Editor.Philsbyte = Builder.RAWIcon;
 
-            NDS.GetBounds();
-
+            // BoundArray still holds 0x68 as LoadRom read it; the builder leaves that field alone.
             // A banner offset of 0 means the ROM has no banner, so one is appended on the next
             // 512-byte boundary and the header is pointed at it.
             if (BitConverter.ToInt32(NDS.BoundArray, 0) == 0)
