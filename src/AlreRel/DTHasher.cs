@@ -69,9 +69,6 @@ namespace AlreRel
 				objFileStream = GetFileStream(pathName);
 				arrbytHashValue=objMD5CryptoService.ComputeHash(objFileStream);
 
-				// Close the file;
-				objFileStream.Close();
-
 				// BitConverter gives uppercase pairs split by dashes; with them removed the result
 				// is 32 hex characters.
 				strHashData=System.BitConverter.ToString(arrbytHashValue);
@@ -83,6 +80,12 @@ namespace AlreRel
 			catch(Exception exp) // catch any exceptions
 			{
 				MessageBox.Show(exp.Message,"Error!",MessageBoxButtons.OK,MessageBoxIcon.Error,MessageBoxDefaultButton.Button1);
+			}
+			finally
+			{
+				// Close the file;
+				if (objFileStream != null)
+					objFileStream.Close();
 			}
 			
 			// Return the MD5 hash

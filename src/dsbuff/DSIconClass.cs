@@ -49,7 +49,7 @@ namespace dsbuff
 
             byte[] CheckBytes = new byte[2];
 
-            FileStream CRCFILE = new FileStream(NdsFile, FileMode.Open);
+            FileStream CRCFILE = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader CRCREAD = new BinaryReader(CRCFILE);
 
@@ -103,7 +103,7 @@ namespace dsbuff
             {
                 int o = int.Parse(input.Substring(n, 1));
 
-                output += o * (2 ^ n);
+                output += o * Convert.ToInt16(Math.Pow(2, n));
             }
 
             return output;
@@ -113,7 +113,7 @@ namespace dsbuff
         // Start GetBounds method
         public void GetBounds()
         {
-            FileStream stream = new FileStream(NdsFile, FileMode.Open);
+            FileStream stream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
             BinaryReader reader = new BinaryReader(stream);
             reader.BaseStream.Position = 0x68;
             BoundArray = reader.ReadBytes(4);
@@ -126,7 +126,7 @@ namespace dsbuff
         // start GetGameString method
         public string GetCountryCode()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader Reader1 = new BinaryReader(NewFillStream);
 
@@ -152,7 +152,7 @@ namespace dsbuff
             // which is indistinguishable from a stored 0.
             if (CheckHeaderCRC())
             {
-                FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open);
+                FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
                 BinaryReader Reader1 = new BinaryReader(NewFillStream);
 
@@ -315,15 +315,17 @@ namespace dsbuff
 
         public int GetInternalLength()
         {
-            FileStream TempNDSStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream TempNDSStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader BinaryDSReader = new BinaryReader(TempNDSStream);
 
             BinaryDSReader.BaseStream.Position = 0x080;
 
-            int InternalLength = BitConverter.ToInt32(BinaryDSReader.ReadBytes(4), 0);
+            byte[] bInternalLength = BinaryDSReader.ReadBytes(4);
 
             TempNDSStream.Close();
+
+            int InternalLength = BitConverter.ToInt32(bInternalLength, 0);
 
             return InternalLength;
         }
@@ -335,7 +337,7 @@ namespace dsbuff
         // Start GetPallete Method
         public void GetPallete()
         {
-            FileStream stream = new FileStream(NdsFile, FileMode.Open);
+            FileStream stream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader reader = new BinaryReader(stream);
 
@@ -357,7 +359,7 @@ namespace dsbuff
 
         public int GetRealLength()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
             int ConvertedLong = Convert.ToInt32(NewFillStream.Length);
             NewFillStream.Close();
 
@@ -369,7 +371,7 @@ namespace dsbuff
         // Start GetROMTitle method
         public string GetROMTitle()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader Reader1 = new BinaryReader(NewFillStream);
 
@@ -394,7 +396,7 @@ namespace dsbuff
         // Start GetTile method
         public void GetTile()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader Reader1 = new BinaryReader(NewFillStream);
 
@@ -418,7 +420,7 @@ namespace dsbuff
             // Slot n starts at icon offset + 0x240 + 0x100*(n-1), so slot 1 is at 0x240 (576).
             int offset = 0x240 + (0x100 * (language - 1));
 
-            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader Reader1 = new BinaryReader(NewFileStream);
 
@@ -441,7 +443,7 @@ namespace dsbuff
         // Start GetVersion method
         public string GetVersion()
         {
-            FileStream stream = new FileStream(NdsFile, FileMode.Open);
+            FileStream stream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
             BinaryReader reader = new BinaryReader(stream);
 
@@ -452,9 +454,9 @@ namespace dsbuff
             // Reads 3 bytes and uses the first 2 as a little-endian Int16.
             bNDSVersion = reader.ReadBytes(3);
 
-            string Output = Convert.ToString(BitConverter.ToInt16(bNDSVersion, 0));
-
             stream.Close();
+
+            string Output = Convert.ToString(BitConverter.ToInt16(bNDSVersion, 0));
 
             Console.WriteLine("BREAK: GETVER");
 
@@ -470,7 +472,7 @@ namespace dsbuff
             
             GetBounds();
             
-            FileStream tempfilestream = new FileStream(NdsFile, FileMode.Open);
+            FileStream tempfilestream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
             
             BinaryReader tempreader = new BinaryReader(tempfilestream);
             

@@ -41,8 +41,8 @@ namespace dsbuff
         bool checksum, forcecrc, headersize, lenpointer, unitcode;
 
         /// <summary>
-        /// Returns false and clears NdsFile unless the image palette has exactly 16 entries. Only
-        /// the palette count is checked, not the 32×32 size.
+        /// Returns false and clears NdsFile unless the image palette has exactly 16 entries and the
+        /// image is at least 32×32. A larger image gives its top-left 32×32 pixels.
         /// </summary>
         public bool BuildNdsIcon(Bitmap InputImage)
         {
@@ -57,8 +57,8 @@ namespace dsbuff
             Console.WriteLine(Convert.ToInt32(InputImage.Palette.Entries.GetLength(0)));
 
             // Only indexed images carry palette entries, so a 24-bit bitmap has 0 here and is
-            // rejected.
-            if (Convert.ToInt32(InputImage.Palette.Entries.GetLength(0)) == 16)
+            // rejected. A smaller image is rejected too, as GetPixel below reads 32×32 pixels.
+            if (Convert.ToInt32(InputImage.Palette.Entries.GetLength(0)) == 16 && InputImage.Width >= 32 && InputImage.Height >= 32)
             {
                 for (int i = 0; i < 16; i++)
                 {
@@ -413,11 +413,11 @@ namespace dsbuff
         {
             for (int f = 0; f < 16; f++)
             {
-                // Digits are joined without separators, so different colours can collide: (1,23,4)
-                // and (12,3,4) both give "1234". The lowest matching index wins.
-                string pallette = Convert.ToString(PaletteArray[f, 0]) + Convert.ToString(PaletteArray[f, 1]) + Convert.ToString(PaletteArray[f, 2]);
+                // Channels are joined with separators, so (1,23,4) and (12,3,4) stay apart. The
+                // lowest matching index wins.
+                string pallette = Convert.ToString(PaletteArray[f, 0]) + "," + Convert.ToString(PaletteArray[f, 1]) + "," + Convert.ToString(PaletteArray[f, 2]);
 
-                string new1 = Convert.ToString(color.R) + Convert.ToString(color.G) + Convert.ToString(color.B);
+                string new1 = Convert.ToString(color.R) + "," + Convert.ToString(color.G) + "," + Convert.ToString(color.B);
 
                 if (pallette == new1)
                 {
