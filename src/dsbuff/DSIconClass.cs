@@ -126,9 +126,9 @@ namespace dsbuff
         // start GetGameString method
         public string GetCountryCode()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
+            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
-            BinaryReader Reader1 = new BinaryReader(NewFillStream);
+            BinaryReader Reader1 = new BinaryReader(NewFileStream);
 
             Reader1.BaseStream.Position = 0x0C;
 
@@ -136,7 +136,7 @@ namespace dsbuff
 
             string Code = System.Text.Encoding.UTF8.GetString(bNDSCountry);
 
-            NewFillStream.Close();
+            NewFileStream.Close();
 
             Console.WriteLine("BREAK: GETGAMECODE");
 
@@ -152,9 +152,9 @@ namespace dsbuff
             // which is indistinguishable from a stored 0.
             if (CheckHeaderCRC())
             {
-                FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
+                FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
-                BinaryReader Reader1 = new BinaryReader(NewFillStream);
+                BinaryReader Reader1 = new BinaryReader(NewFileStream);
 
                 SeekByte = BitConverter.ToInt32(BoundArray, 0);
 
@@ -163,7 +163,7 @@ namespace dsbuff
 
                 bNDSCrc = Reader1.ReadBytes(2);
 
-                NewFillStream.Close();
+                NewFileStream.Close();
 
                 return BitConverter.ToUInt16(bNDSCrc, 0);
             }
@@ -359,9 +359,9 @@ namespace dsbuff
 
         public int GetRealLength()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
-            int ConvertedLong = Convert.ToInt32(NewFillStream.Length);
-            NewFillStream.Close();
+            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
+            int ConvertedLong = Convert.ToInt32(NewFileStream.Length);
+            NewFileStream.Close();
 
             return ConvertedLong;
         }
@@ -371,9 +371,9 @@ namespace dsbuff
         // Start GetROMTitle method
         public string GetROMTitle()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
+            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
-            BinaryReader Reader1 = new BinaryReader(NewFillStream);
+            BinaryReader Reader1 = new BinaryReader(NewFileStream);
 
             Reader1.BaseStream.Position = 0;
 
@@ -381,7 +381,7 @@ namespace dsbuff
 
             string Title = System.Text.Encoding.UTF8.GetString(bNDSROMTitle);
 
-            NewFillStream.Close();
+            NewFileStream.Close();
 
             Console.WriteLine("BREAK: GETTILE");
 
@@ -396,9 +396,9 @@ namespace dsbuff
         // Start GetTile method
         public void GetTile()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
+            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open, FileAccess.Read);
 
-            BinaryReader Reader1 = new BinaryReader(NewFillStream);
+            BinaryReader Reader1 = new BinaryReader(NewFileStream);
 
             SeekByte = BitConverter.ToInt32(BoundArray, 0);
 
@@ -406,7 +406,7 @@ namespace dsbuff
 
             bNDSTile = Reader1.ReadBytes(513);
 
-            NewFillStream.Close();
+            NewFileStream.Close();
 
             Console.WriteLine("BREAK: GETTILE");
         }

@@ -71,19 +71,19 @@ namespace dsbuff
                     OutputPalette[i, 2] = InputImage.Palette.Entries[15 - i].B;
                 } // ending NDS Order Array sort
 
-                for (int y1 = 0; y1 < 32; y1++)
+                for (int x1 = 0; x1 < 32; x1++)
                 {
-                    for (int x1 = 0; x1 < 32; x1++)
+                    for (int y1 = 0; y1 < 32; y1++)
                     {
                         // GetPixel takes (x, y), so PalBitmap is indexed [column, row]. The tile
                         // loop below reads PalBitmap[arrayX, arrayY] to match.
-                        color = InputImage.GetPixel(y1, x1);
+                        color = InputImage.GetPixel(x1, y1);
 
                         // Colours are matched by exact RGB, and a pixel whose colour is not in the
                         // palette maps to index 0.
-                        PalBitmap[y1, x1] = SelectPallete(color, OutputPalette);
-                    } // ending x loop
-                } // ending y loop
+                        PalBitmap[x1, y1] = SelectPallete(color, OutputPalette);
+                    } // ending y loop
+                } // ending x loop
 
                 for (int a = 0; a < 16; a++)
                 {
@@ -349,10 +349,10 @@ namespace dsbuff
 
         public int GetRealLength()
         {
-            FileStream NewFillStream = new FileStream(NdsFile, FileMode.Open);
+            FileStream NewFileStream = new FileStream(NdsFile, FileMode.Open);
             // Convert.ToInt32 throws OverflowException for files larger than int.MaxValue bytes.
-            int ConvertedLong = Convert.ToInt32(NewFillStream.Length);
-            NewFillStream.Close();
+            int ConvertedLong = Convert.ToInt32(NewFileStream.Length);
+            NewFileStream.Close();
             return ConvertedLong;
         }
 
@@ -380,7 +380,7 @@ namespace dsbuff
         /// </summary>
         static byte[] NintendoLogo()
         {
-            byte[] spit = { 0x24, 0xff, 0xae, 0x51, 0x69, 0x9a, 0xa2, 0x21, 0x3d, 0x84, 0x82, 0x0a, 0x84, 0xe4, 0x09, 0xad, 0x11, 0x24, 0x8b,
+            byte[] logo = { 0x24, 0xff, 0xae, 0x51, 0x69, 0x9a, 0xa2, 0x21, 0x3d, 0x84, 0x82, 0x0a, 0x84, 0xe4, 0x09, 0xad, 0x11, 0x24, 0x8b,
             0x98, 0xc0, 0x81, 0x7f, 0x21, 0xa3, 0x52, 0xbe, 0x19, 0x93, 0x09, 0xce, 0x20, 0x10, 0x46, 0x4a, 0x4a, 0xf8, 0x27,
             0x31, 0xec, 0x58, 0xc7, 0xe8, 0x33, 0x82, 0xe3, 0xce, 0xbf, 0x85, 0xf4, 0xdf, 0x94, 0xce, 0x4b, 0x09, 0xc1, 0x94,
             0x56, 0x8a, 0xc0, 0x13, 0x72, 0xa7, 0xfc, 0x9f, 0x84, 0x4d, 0x73, 0xa3, 0xca, 0x9a, 0x61, 0x58, 0x97, 0xa3, 0x27,
@@ -391,7 +391,7 @@ namespace dsbuff
             0x21, 0xd4, 0xf8, 0x07 };
 
 
-            return spit;
+            return logo;
         }
 
         /// <summary>
@@ -417,9 +417,9 @@ namespace dsbuff
                 // lowest matching index wins.
                 string pallette = Convert.ToString(PaletteArray[f, 0]) + "," + Convert.ToString(PaletteArray[f, 1]) + "," + Convert.ToString(PaletteArray[f, 2]);
 
-                string new1 = Convert.ToString(color.R) + "," + Convert.ToString(color.G) + "," + Convert.ToString(color.B);
+                string pixel = Convert.ToString(color.R) + "," + Convert.ToString(color.G) + "," + Convert.ToString(color.B);
 
-                if (pallette == new1)
+                if (pallette == pixel)
                 {
                     return f;
                 }
@@ -512,21 +512,21 @@ namespace dsbuff
         {
             System.Text.UTF8Encoding Encod = new System.Text.UTF8Encoding();
 
-            byte[] Vernum = new byte[4];
+            byte[] CodeBytes = new byte[4];
 
             // Pads with 'X' to four characters, and only the first four are encoded, so longer
             // codes are cut. A character needing more than one UTF-8 byte overflows the 4-byte
             // buffer and throws.
             string NewString = NewCountryCode.PadRight(4, 'X');
 
-            Encod.GetBytes(NewString, 0, 4, Vernum, 0);
+            Encod.GetBytes(NewString, 0, 4, CodeBytes, 0);
 
             FileStream NewStream = new FileStream(NdsFile, FileMode.Open);
 
             // 12 is 0x0C, the 4-byte code field.
             NewStream.Position = 12;
 
-            NewStream.Write(Vernum, 0, 4);
+            NewStream.Write(CodeBytes, 0, 4);
 
             NewStream.Close();
         }

@@ -53,15 +53,15 @@ namespace dsbuff
         {
             FileStream fs = new FileStream(NdsFile,FileMode.Open);
             int fileOffset = Convert.ToInt32(fs.Length);
-            int BlockNumber = fileOffset % 512;
+            int PaddingLength = fileOffset % 512;
             fs.Close();
             int[] arrayout = new int[2];
             // Example: length 1000 leaves 488, so padding is 24 and bytepointer 1024; a length on
             // a 512 boundary gets a full 512.
-            BlockNumber = 512 - BlockNumber;
+            PaddingLength = 512 - PaddingLength;
             arrayout[0] = fileOffset;
-            arrayout[1] = BlockNumber;
-            bytepointer = fileOffset + BlockNumber;
+            arrayout[1] = PaddingLength;
+            bytepointer = fileOffset + PaddingLength;
             return arrayout;
         }
 
