@@ -426,7 +426,7 @@ namespace dsbuff
 
             SeekByte = BitConverter.ToInt32(BoundArray, 0);
 
-            Reader1.BaseStream.Position = ((SeekByte + offset));
+            Reader1.BaseStream.Position = (SeekByte + offset);
 
             bNDSTitle = Reader1.ReadBytes(0x100);
 
@@ -449,7 +449,7 @@ namespace dsbuff
 
             SeekByte = BitConverter.ToInt32(BoundArray, 0);
 
-            reader.BaseStream.Position = (((SeekByte + 0x00)));
+            reader.BaseStream.Position = SeekByte;
 
             // Reads 3 bytes and uses the first 2 as a little-endian Int16.
             bNDSVersion = reader.ReadBytes(3);

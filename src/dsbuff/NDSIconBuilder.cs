@@ -54,11 +54,11 @@ namespace dsbuff
 
             string[] Palarray = new string[16];
 
-            Console.WriteLine(Convert.ToInt32(InputImage.Palette.Entries.GetLength(0)));
+            Console.WriteLine(InputImage.Palette.Entries.Length);
 
             // Only indexed images carry palette entries, so a 24-bit bitmap has 0 here and is
             // rejected. A smaller image is rejected too, as GetPixel below reads 32×32 pixels.
-            if (Convert.ToInt32(InputImage.Palette.Entries.GetLength(0)) == 16 && InputImage.Width >= 32 && InputImage.Height >= 32)
+            if (InputImage.Palette.Entries.Length == 16 && InputImage.Width >= 32 && InputImage.Height >= 32)
             {
                 for (int i = 0; i < 16; i++)
                 {
@@ -364,11 +364,7 @@ namespace dsbuff
 
             for (int n = 0; n < input.Length; n++)
             {
-                string beh = "";
-
-                beh = input.Substring(input.Length - (n + 1), 1);
-
-                output += beh;
+                output += input.Substring(input.Length - (n + 1), 1);
             }
 
             return output;
@@ -401,11 +397,7 @@ namespace dsbuff
         /// </summary>
         public string RGBtoBitString(int red, int green, int blue)
         {
-            string output = "";
-
-            output = output + ValueTo5BitString(red) + ValueTo5BitString(green) + ValueTo5BitString(blue) + "0";
-
-            return output;
+            return ValueTo5BitString(red) + ValueTo5BitString(green) + ValueTo5BitString(blue) + "0";
         }
 
         //Selects The Palate and returns Palte integer

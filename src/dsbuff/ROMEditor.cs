@@ -33,7 +33,6 @@ namespace dsbuff
                 Addtostart = 0;
             }
             byte[] filler = new byte[2112 + Addtostart];
-            k = 0;
             for (k = 0; k < Addtostart; k++)
             {
                 filler[k] = 0x00;
