@@ -405,13 +405,8 @@ namespace dsbuff
         {
             for (int f = 0; f < 16; f++)
             {
-                // Channels are joined with separators, so (1,23,4) and (12,3,4) stay apart. The
-                // lowest matching index wins.
-                string pallette = Convert.ToString(PaletteArray[f, 0]) + "," + Convert.ToString(PaletteArray[f, 1]) + "," + Convert.ToString(PaletteArray[f, 2]);
-
-                string pixel = Convert.ToString(color.R) + "," + Convert.ToString(color.G) + "," + Convert.ToString(color.B);
-
-                if (pallette == pixel)
+                // Each channel is compared on its own, and the lowest matching index wins.
+                if (PaletteArray[f, 0] == color.R && PaletteArray[f, 1] == color.G && PaletteArray[f, 2] == color.B)
                 {
                     return f;
                 }
